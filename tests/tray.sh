@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # End-to-end: the tray icon opens the site on a left click and from its menu, not on a right click.
 cd "$(dirname "$0")/.."
-[ -n "$DISPLAY" ] || exec xvfb-run -a bash "$0"
+[ "$1" = x ] || exec xvfb-run -a bash "$0" x
 dotnet build -v q -nologo >/dev/null || exit 1
 trayer --edge top --align left --widthtype pixel --width 24 --heighttype pixel --height 24 2>/dev/null & tray=$!
 trap 'kill $tray' EXIT
